@@ -84,27 +84,27 @@ public static class Player
 			typeof(AdvertismentManager), typeof(BlockerManager), typeof(CustomTween), typeof(TimerManager), typeof(InputManager), typeof(GameManager));
 	}
 
-	/// <summary>Car_1..3 are one body; Car_4..6 carry it on a child "Truck" beside a "Trailer".</summary>
+	/// <summary>Models face their local -z. Car_1..3 are one body; Car_4..6 carry it on a child "Truck" beside a "Trailer".</summary>
 	static GameObject Car(int number)
 	{
 		GameObject root = Obj("Car_" + number, null);
 		GameObject car = number < 4 ? root : Obj("Truck", root);
-		if (number >= 4) Obj("Trailer", root, new Vector3(0f, 1f, -9f), typeof(Collider)).GetComponent<Collider>().radius = 3f;
+		if (number >= 4) Obj("Trailer", root, new Vector3(0f, 1f, 9f), typeof(Collider)).GetComponent<Collider>().radius = 3f;
 		Camioneta camioneta = car.AddComponent<Camioneta>();
 		car.AddComponent<Rigidbody>();
-		camioneta.frontLeft = Obj("WheelFL", car, new Vector3(-1f, 0f, 2f), typeof(WheelCollider)).GetComponent<WheelCollider>();
-		camioneta.frontRight = Obj("WheelFR", car, new Vector3(1f, 0f, 2f), typeof(WheelCollider)).GetComponent<WheelCollider>();
+		camioneta.frontLeft = Obj("WheelFL", car, new Vector3(-1f, 0f, -2f), typeof(WheelCollider)).GetComponent<WheelCollider>();
+		camioneta.frontRight = Obj("WheelFR", car, new Vector3(1f, 0f, -2f), typeof(WheelCollider)).GetComponent<WheelCollider>();
 		Obj("CarBody", car, new Vector3(0f, 1f, 0f), typeof(Collider)).GetComponent<Collider>().radius = 2f;
-		Obj("FrontCameraPoint", car, new Vector3(0f, 1f, 6f));
-		GameObject stopLights = Obj("StopLights", car, new Vector3(0f, 1f, -3f));
+		Obj("FrontCameraPoint", car, new Vector3(0f, 1f, -6f));
+		GameObject stopLights = Obj("StopLights", car, new Vector3(0f, 1f, 3f));
 		Obj("LampL", stopLights, new Vector3(-1f, 0f, 0f), typeof(Renderer));
 		Obj("LampR", stopLights, new Vector3(1f, 0f, 0f), typeof(Renderer));
 		camioneta._maxPower = 100f * number;
 		camioneta._brakepower = 300f;
 		camioneta._maxWheelRotation = 30f;
 		camioneta._centerOfMassAdjustment = -0.5f;
-		camioneta._distance = -8f;
-		camioneta._reverseDistance = 8f;
+		camioneta._distance = 8f;
+		camioneta._reverseDistance = -8f;
 		camioneta._height = 3f;
 		camioneta._reverseHeight = 3f;
 		camioneta._damping = 2f;
@@ -120,7 +120,7 @@ public static class Player
 		Obj("ParkingLot", holder, new Vector3(20f, 0f, 30f));
 		GameObject waypoints = Obj("Waypoints", holder);
 		for (int i = 0; i < 4; i++) Obj("Waypoint_" + i, waypoints, new Vector3(i == 1 || i == 2 ? 40f : 0f, 0f, i < 2 ? 40f : 80f));
-		GameObject botObject = Obj("Bot", holder, new Vector3(0f, 0f, 30f));
+		GameObject botObject = Obj("Bot", holder, new Vector3(0f, 0f, 50f));
 		Bot bot = botObject.AddComponent<Bot>();
 		bot.isPolice = number == 5;
 		bot.maxPower = -50f;
@@ -130,7 +130,7 @@ public static class Player
 		bot.frontRight = botObject.AddComponent<WheelCollider>();
 		bot.waypoints = waypoints.transform;
 		bot.turnHelper = Obj("turnHelper", botObject).transform;
-		bot.rayDestination1 = Obj("rayDestination1", botObject, new Vector3(0f, 0f, 8f)).transform;
+		bot.rayDestination1 = Obj("rayDestination1", botObject, new Vector3(0f, 0f, -8f)).transform;
 	}
 
 	public static void Run(string line)

@@ -43,7 +43,7 @@ namespace UnityEngine
 			}
 		}
 
-		public static void DontDestroyOnLoad(Object o) => ((o as Component)?.gameObject ?? (GameObject)o).kept = true;
+		public static void DontDestroyOnLoad(Object target) => ((GameObject)target).kept = true;
 	}
 
 	public class GameObject : Object
