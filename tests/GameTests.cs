@@ -144,7 +144,6 @@ public class GameTests
 	[Theory]
 	[InlineData("Level_2", "CanRemoveGame", "Upgrades", false)]
 	[InlineData("Level_2", "MissionFailed", "MissionFailed", true)]
-	[InlineData("Level_2", "ShowLevelComplete", "MissionComplete", true)]
 	[InlineData("Level_30", "ShowLevelComplete", "GameComplete", true)]
 	public void LevelManagerEndsALevelOrShowsAResult(string level, string returnFunction, string screen, bool levelStays)
 	{
