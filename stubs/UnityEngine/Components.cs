@@ -95,13 +95,13 @@ namespace UnityEngine
 		{
 			hitInfo = default(RaycastHit);
 			float nearest = distance;
-			foreach (GameObject go in Engine.objects)
+			foreach (GameObject go in Engine.objects.FindAll(o => o.activeInHierarchy && (layerMask & 1 << o.layer) != 0))
 				foreach (Collider c in go.components.FindAll(c => c is Collider))
 				{
 					Vector3 to = c.transform.position - ray.origin;
 					float along = Vector3.Dot(to, ray.direction), inside = c.radius * c.radius - (Vector3.Dot(to, to) - along * along);
 					float t = along - (float)Math.Sqrt(Math.Max(inside, 0f));
-					if (go.activeInHierarchy && (layerMask & 1 << go.layer) != 0 && inside >= 0f && t >= 0f && t <= nearest)
+					if (inside >= 0f && t >= 0f && t <= nearest)
 					{
 						nearest = t;
 						hitInfo = new RaycastHit { collider = c, point = ray.origin + ray.direction * t };
