@@ -16,6 +16,7 @@ public static class MD5Wrapper
 		byte[] bytes = utf8Encoding.GetBytes(strToEncrypt);
 		System.Security.Cryptography.MD5CryptoServiceProvider md5CryptoServiceProvider = new System.Security.Cryptography.MD5CryptoServiceProvider();
 		byte[] value = md5CryptoServiceProvider.ComputeHash(bytes);
+		md5CryptoServiceProvider.Clear();
 		string empty = string.Empty;
 		for (int i = 0; i < value.Length; i++)
 		{
