@@ -29,23 +29,23 @@ public class AssetsLoader : MonoBehaviour
 	private void StartLoadingLevelAssets()
 	{
 		// The new scene must contain an object named "CarPosition"; the car spawns at its pose.
-		Transform transform = GameObject.Find("CarPosition").transform;
-		this.LoadNewCar(ProjectReferences.GameManagerReference.carToLoad, transform.position, transform.rotation.eulerAngles);
+		Transform carPosition = GameObject.Find("CarPosition").transform;
+		this.LoadNewCar(ProjectReferences.GameManagerReference.carToLoad, carPosition.position, carPosition.rotation.eulerAngles);
 		// Places the camera 40 units above the spawn point before the chase camera takes over.
-		ProjectReferences.MainCameraRef.transform.position = new Vector3(transform.position.x, transform.position.y + 40f, transform.position.z);
+		ProjectReferences.MainCameraRef.transform.position = new Vector3(carPosition.position.x, carPosition.position.y + 40f, carPosition.position.z);
 		ProjectReferences.UIManagerReference.EnableInterface();
 		ProjectReferences.UIManagerReference.HideInterface();
-		int num;
+		int levelNumber;
 		// The level number is the text after the first underscore, e.g. "Level_12" gives 12. If
-		// parsing fails, num is 0, which selects the test-drive text.
-		int.TryParse(ProjectReferences.GameManagerReference.levelToLoad.Substring(ProjectReferences.GameManagerReference.levelToLoad.IndexOf("_") + 1), out num);
+		// parsing fails, levelNumber is 0, which selects the test-drive text.
+		int.TryParse(ProjectReferences.GameManagerReference.levelToLoad.Substring(ProjectReferences.GameManagerReference.levelToLoad.IndexOf("_") + 1), out levelNumber);
 		string interfaceType;
 		// Levels 0-10 use boss_1, 11-20 boss_2, and 21 and above boss_3.
-		if (num <= 10)
+		if (levelNumber <= 10)
 		{
 			interfaceType = "boss_1";
 		}
-		else if (num <= 20)
+		else if (levelNumber <= 20)
 		{
 			interfaceType = "boss_2";
 		}
@@ -55,9 +55,9 @@ public class AssetsLoader : MonoBehaviour
 		}
 		// beginText has entries 0-30 only, so a level number above 30 throws here. The "N_" prefix
 		// is stripped before display.
-		ProjectReferences.UIManagerReference.EnableDialogue(this.beginText[num].Substring(this.beginText[num].IndexOf("_") + 1), interfaceType);
+		ProjectReferences.UIManagerReference.EnableDialogue(this.beginText[levelNumber].Substring(this.beginText[levelNumber].IndexOf("_") + 1), interfaceType);
 		// Only level 1 shows the instructions.
-		if (num != 1)
+		if (levelNumber != 1)
 		{
 			ProjectReferences.UIManagerReference.DisableInstrutions();
 		}
@@ -73,40 +73,40 @@ public class AssetsLoader : MonoBehaviour
 	/// </summary>
 	public string LoadNewCar(string carName, Vector3 position, Vector3 rotation)
 	{
-		GameObject gameObject = null;
+		GameObject car = null;
 		try
 		{
-			gameObject = (UnityEngine.Object.Instantiate(Resources.Load("Cars/" + carName)) as GameObject);
+			car = (UnityEngine.Object.Instantiate(Resources.Load("Cars/" + carName)) as GameObject);
 		}
 		catch
 		{
 			Debug.Log("##ERROR##");
 			Debug.Log("Could not load car: " + carName);
 		}
-		// If the load failed, gameObject is still null at this point and the next line throws.
-		gameObject.transform.position = position;
-		gameObject.transform.localEulerAngles = rotation;
-		gameObject.name = carName;
-		Debug.Log("CAR LOADED " + gameObject);
-		ProjectReferences.currentLoadedCar = gameObject;
-		return gameObject.name;
+		// If the load failed, car is still null at this point and the next line throws.
+		car.transform.position = position;
+		car.transform.localEulerAngles = rotation;
+		car.name = carName;
+		Debug.Log("CAR LOADED " + car);
+		ProjectReferences.currentLoadedCar = car;
+		return car.name;
 	}
 
 	public string LoadLevelGraphics(string levelName)
 	{
-		GameObject gameObject = null;
+		GameObject level = null;
 		try
 		{
 			Debug.Log("Current loaded level:" + Application.loadedLevelName);
-			gameObject = (UnityEngine.Object.Instantiate(Resources.Load("Levels/" + levelName)) as GameObject);
+			level = (UnityEngine.Object.Instantiate(Resources.Load("Levels/" + levelName)) as GameObject);
 		}
 		catch
 		{
 			Debug.Log("##ERROR##");
 			Debug.Log("Could not load level: " + levelName);
 		}
-		gameObject.name = levelName;
-		return gameObject.name;
+		level.name = levelName;
+		return level.name;
 	}
 
 	/// <summary>

@@ -44,29 +44,29 @@ public class Bot : MonoBehaviour
 		{
 			if (this.startBot)
 			{
-				Ray originInfo = new Ray(base.transform.position, this.rayDestination1.position - base.transform.position);
-				float num = Vector3.Distance(this.rayDestination1.position, base.transform.position);
+				Ray ray = new Ray(base.transform.position, this.rayDestination1.position - base.transform.position);
+				float rayLength = Vector3.Distance(this.rayDestination1.position, base.transform.position);
 				RaycastHit raycastHit;
 				// Layer mask 1 checks only the Default layer between the car and rayDestination1.
-				if (Physics.Raycast(originInfo, out raycastHit, num, 1))
+				if (Physics.Raycast(ray, out raycastHit, rayLength, 1))
 				{
 					// Brakes only for the player's "CarBody" or "Trailer"; any other hit is driven
 					// through.
 					if (raycastHit.collider.name == "CarBody" || raycastHit.collider.name == "Trailer")
 					{
 						this.Brake();
-						Debug.DrawLine(originInfo.origin, raycastHit.point, Color.red);
+						Debug.DrawLine(ray.origin, raycastHit.point, Color.red);
 					}
 					else
 					{
-						Debug.DrawRay(originInfo.origin, originInfo.direction * num, Color.yellow);
+						Debug.DrawRay(ray.origin, ray.direction * rayLength, Color.yellow);
 						this.Accelerate();
 						this.FollowPath();
 					}
 				}
 				else
 				{
-					Debug.DrawRay(originInfo.origin, originInfo.direction * num, Color.blue);
+					Debug.DrawRay(ray.origin, ray.direction * rayLength, Color.blue);
 					this.Accelerate();
 					this.FollowPath();
 				}
@@ -80,9 +80,9 @@ public class Bot : MonoBehaviour
 
 	private void FollowPath()
 	{
-		Vector2 a = new Vector2(base.transform.position.x, base.transform.position.z);
+		Vector2 position2d = new Vector2(base.transform.position.x, base.transform.position.z);
 		// Within 3 units on the ground plane (height ignored), advance, wrapping to Waypoint_0.
-		if (Vector2.Distance(this.target2d, a) < 3f)
+		if (Vector2.Distance(this.target2d, position2d) < 3f)
 		{
 			this.currentWaypoint++;
 			if (this.currentWaypoint >= this.totalWaypoints)

@@ -95,11 +95,11 @@ public class CameraManager : MonoBehaviour
 			base.transform.LookAt(this.watchPointForward, this.target.up);
 		}
 		Ray ray = new Ray(this.rayCastOrigin.position, base.transform.position - this.rayCastOrigin.position);
-		float num = Vector3.Distance(this.rayCastOrigin.position, base.transform.position);
+		float rayLength = Vector3.Distance(this.rayCastOrigin.position, base.transform.position);
 		RaycastHit raycastHit;
 		// Mask 512 is layer 9 only. If that layer lies between rayCastOrigin and the camera, the
 		// camera snaps to the hit point, except on "CarBody".
-		if (Physics.Raycast(ray, out raycastHit, num, 512))
+		if (Physics.Raycast(ray, out raycastHit, rayLength, 512))
 		{
 			Debug.DrawLine(ray.origin, raycastHit.point, Color.red);
 			if (raycastHit.collider.name != "CarBody")
@@ -109,7 +109,7 @@ public class CameraManager : MonoBehaviour
 		}
 		else
 		{
-			Debug.DrawRay(ray.origin, ray.direction * num, Color.blue);
+			Debug.DrawRay(ray.origin, ray.direction * rayLength, Color.blue);
 		}
 	}
 
@@ -118,10 +118,10 @@ public class CameraManager : MonoBehaviour
 	/// </summary>
 	private Vector3 RotateAroundPoint(Vector3 point, Vector3 pivot, Quaternion angle)
 	{
-		Vector3 point2 = point - pivot;
-		point2 = angle * point2;
-		point2 += pivot;
-		return point2;
+		Vector3 offset = point - pivot;
+		offset = angle * offset;
+		offset += pivot;
+		return offset;
 	}
 
 	/// <summary>

@@ -17,15 +17,15 @@ public class Car : MonoBehaviour
 
 	public void SetCameraProperties(float distance, float height, float damping, float reverseDistance, float reverseHeight)
 	{
-		CameraManager component = ProjectReferences.MainCameraRef.GetComponent<CameraManager>();
-		component.distance = distance;
-		component.height = height;
-		component.damping = damping;
-		component.reverseDistance = reverseDistance;
-		component.reverseHeight = reverseHeight;
-		component.target = base.transform;
-		component.watchPointForward = GameObject.Find("FrontCameraPoint").transform;
-		component.rayCastOrigin = base.transform;
+		CameraManager cameraManager = ProjectReferences.MainCameraRef.GetComponent<CameraManager>();
+		cameraManager.distance = distance;
+		cameraManager.height = height;
+		cameraManager.damping = damping;
+		cameraManager.reverseDistance = reverseDistance;
+		cameraManager.reverseHeight = reverseHeight;
+		cameraManager.target = base.transform;
+		cameraManager.watchPointForward = GameObject.Find("FrontCameraPoint").transform;
+		cameraManager.rayCastOrigin = base.transform;
 	}
 
 	/// <summary>
@@ -56,14 +56,14 @@ public class Car : MonoBehaviour
 	/// </summary>
 	public void ParkingComplete()
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("Loading/BlackForGame")) as GameObject;
+		GameObject blackForGame = UnityEngine.Object.Instantiate(Resources.Load("Loading/BlackForGame")) as GameObject;
 		if (ProjectReferences.currentLoadedLevel == "Level_0")
 		{
-			gameObject.GetComponent<BackForGame>().CustomConstructorBackForGame("CanRemoveGame");
+			blackForGame.GetComponent<BackForGame>().CustomConstructorBackForGame("CanRemoveGame");
 		}
 		else
 		{
-			gameObject.GetComponent<BackForGame>().CustomConstructorBackForGame("ShowLevelComplete");
+			blackForGame.GetComponent<BackForGame>().CustomConstructorBackForGame("ShowLevelComplete");
 		}
 	}
 

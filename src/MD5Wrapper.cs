@@ -15,13 +15,13 @@ public static class MD5Wrapper
 		System.Text.UTF8Encoding utf8Encoding = new System.Text.UTF8Encoding();
 		byte[] bytes = utf8Encoding.GetBytes(strToEncrypt);
 		System.Security.Cryptography.MD5CryptoServiceProvider md5CryptoServiceProvider = new System.Security.Cryptography.MD5CryptoServiceProvider();
-		byte[] value = md5CryptoServiceProvider.ComputeHash(bytes);
+		byte[] hashBytes = md5CryptoServiceProvider.ComputeHash(bytes);
 		md5CryptoServiceProvider.Clear();
-		string empty = string.Empty;
-		for (int i = 0; i < value.Length; i++)
+		string hash = string.Empty;
+		for (int i = 0; i < hashBytes.Length; i++)
 		{
-			empty += Convert.ToString(value[i], 16).PadLeft(2, '0');
+			hash += Convert.ToString(hashBytes[i], 16).PadLeft(2, '0');
 		}
-		return empty.PadLeft(32, '0');
+		return hash.PadLeft(32, '0');
 	}
 }
