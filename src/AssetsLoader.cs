@@ -130,7 +130,7 @@ public class AssetsLoader : MonoBehaviour
 		ProjectReferences.AdvertismentManagerRef.CloseBannerAds();
 		ProjectReferences.BlockerManagerReference.ActivateAllAssetsBlocker();
 		ProjectReferences.MainCameraRef.transform.position = ProjectReferences.initialCameraPoz;
-		ProjectReferences.MainCameraRef.transform.rotation = Quaternion.Euler(default(Vector3));
+		ProjectReferences.MainCameraRef.transform.rotation = Quaternion.identity;
 		UnityEngine.Object.Instantiate(Resources.Load("Loading/BlackForInterfaces"));
 		this.localInterfaceName = interfaceName;
 	}
