@@ -19,7 +19,7 @@ public class BlackForInterfaces : MonoBehaviour
 	{
 		if (this.readyForLoading)
 		{
-			this.ReadyForLoading1();
+			this.StartLoadingInterface();
 			this.readyForLoading = false;
 		}
 	}
@@ -41,7 +41,7 @@ public class BlackForInterfaces : MonoBehaviour
 		this.readyForLoading = true;
 	}
 
-	public void ReadyForLoading1()
+	public void StartLoadingInterface()
 	{
 		UnityEngine.Object.Destroy(GameObject.Find("BlackForGame(Clone)"));
 		// Flips and mirrors the overlay to the opposite side, so the exit tween to x 2.6 slides it

@@ -6,7 +6,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test a job, then the rules they rest on, through the Player's boot scene and frames.</summary>
+/// <summary>The game's flows, then the rules they rest on, through the Player's boot scene and frames.</summary>
 public class GameTests
 {
 	readonly StringWriter log = new StringWriter();
